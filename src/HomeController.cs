@@ -77,7 +77,7 @@ public class HomeController : BaseController
                     int amount = ConfigController.Config.rewardedVideoAmount;
                     {
                         Toast.instance.ShowMessage("You got 1 free ruby!", 2);
-                        CurrencyController.CreditBalance((int) CurrencyType.RUBY, 1);
+                        CurrencyController.CreditBalance((int) CurrencyController.CurrencyType.Ruby, 1);
                     }
                 };
             Advertisement.Show (null, options);
@@ -142,7 +142,7 @@ public class HomeController : BaseController
     }
     private void AddCoin(int coin) {
         Debug.Log("AddCoin: "+coin);
-        CurrencyController.CreditBalance((int) CurrencyType.RUBY, (int)coin);
+        CurrencyController.CreditBalance((int) CurrencyController.CurrencyType.Ruby, (int)coin);
         Toast.instance.ShowMessage("Your purchase is successful", 2);
         CUtils.SetBuyItem();
     }

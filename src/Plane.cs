@@ -141,6 +141,12 @@ public class Plane : MonoBehaviour
             // StopAPlane from running twice for one flight.
             if (!flyPlane.returning)
             {
+                if (!Utils.IsGuideDone())
+                {
+                    Utils.SetReturnedPlane();
+                    HomeController.instance.guideManager.HideGuides();
+                    HomeController.instance.guideManager.UpdateAfter(1f);
+                }
                 flyPlane.Return();
                 HomeController.instance.slotManager.StopAPlane(flyPlane.plane.GetEarningPerSecond());
             }

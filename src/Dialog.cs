@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Dialog : MonoBehaviour
+{
+    public virtual void ShowDialog()
+    {
+    }
+}

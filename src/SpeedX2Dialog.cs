@@ -1,0 +1,3 @@
+public class SpeedX2Dialog : Dialog
+{
+}
