@@ -9,7 +9,7 @@ public class CurrencyController
     }
 
     // Enough for the two level 1 planes that the guide asks for: 50, then 55.
-    public const float START_COINS = 105;
+    const float START_COINS = 105;
 
     public static Action onBalanceChanged = delegate { };
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class FlyPlane : MonoBehaviour
 {
-    public const float LAP = 28f;
+    const float LAP = 28f;
 
     [HideInInspector]
     public Plane plane;
