@@ -297,11 +297,9 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public AudioClip clip;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
     }
 

@@ -16,7 +16,7 @@ namespace UnityEngine
         public static List<GameObject> objects = new List<GameObject>();
         public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static bool prefabs;
-        public static int frame;
+        internal static int frame;
         internal static List<Action> later = new List<Action>();
         internal static List<Coroutine> routines = new List<Coroutine>();
         internal static List<Object> destroyed = new List<Object>();
