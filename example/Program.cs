@@ -77,14 +77,14 @@ public static class Program
         Type type = words.Length < 3 ? null : typeof(HomeController).Assembly.GetType(words[1]);
         Object target = type == null ? null : Object.FindObjectOfType(type);
         MethodInfo method = target == null ? null : type.GetMethod(words[2]);
-        int value;
+        int value = 0;
         if (method == null || method.GetParameters().Length != words.Length - 3
             || words.Length > 3 && !int.TryParse(words[3], out value))
         {
             Console.WriteLine("no such button on screen: " + string.Join(" ", words));
             return;
         }
-        method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, words.Length > 3 ? new object[] { int.Parse(words[3]) } : null, null);
+        method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, words.Length > 3 ? new object[] { value } : null, null);
     }
 
     static void Drag(string[] words)

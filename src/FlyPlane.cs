@@ -41,7 +41,7 @@ public class FlyPlane : MonoBehaviour
                 plane.FinishRound();
             }
             float d = distance;
-            Vector3 offset = d < 10 ? new Vector3(d, 0, 0) : d < 14 ? new Vector3(10, d - 10, 0) : d < 24 ? new Vector3(24 - d, 4, 0) : new Vector3(0, 28 - d, 0);
+            Vector3 offset = d < 10 ? new Vector3(d, 0, 0) : d < 14 ? new Vector3(10, d - 10, 0) : d < 24 ? new Vector3(24 - d, 4, 0) : new Vector3(0, LAP - d, 0);
             transform.position = start + offset;
         }
         else if (returning)
@@ -49,7 +49,6 @@ public class FlyPlane : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, plane.transform.position, plane.speed * Time.deltaTime);
             if (Vector3.Distance(transform.position, plane.transform.position) < 0.001f)
             {
-                returning = false;
                 plane.OnCompleteReturn();
                 Destroy(gameObject);
             }
