@@ -75,6 +75,7 @@ public class HomeController : BaseController
             options.resultCallback = result => {
                     Debug.Log(result.ToString());
                     int amount = ConfigController.Config.rewardedVideoAmount;
+                    if (result == ShowResult.Finished)
                     {
                         Toast.instance.ShowMessage("You got 1 free ruby!", 2);
                         CurrencyController.CreditBalance((int) CurrencyController.CurrencyType.Ruby, 1);

@@ -375,10 +375,11 @@ public class MainManager : MonoBehaviour {
         // create Nend full board ad and start loading
         NendAdFullBoard m_Ad = NendAdFullBoard.NewFullBoardAd(spotId, apiKey);
           
-        if (m_Ad != null)
+        if (m_Ad == null)
         {
-            m_Ad.Load();
+            yield break;
         }
+        m_Ad.Load();
         m_Ad.AdLoaded += ad =>
         {
             Debug.Log("AdLoaded");

@@ -1,4 +1,5 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): no video is shown; a shown video finishes at once.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): no video is shown; a shown video ends at once, finished
+// unless a test's own call sets another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -19,6 +20,9 @@ namespace UnityEngine.Advertisements
     {
         static bool initialized;
 
+        // Set by a test's own call only: how the next videos end.
+        public static ShowResult result = ShowResult.Finished;
+
         public static bool isSupported
         {
             get { return true; }
@@ -38,7 +42,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Advertisement.Show");
-            options.resultCallback(ShowResult.Finished);
+            options.resultCallback(result);
         }
     }
 }

@@ -1,5 +1,6 @@
 using Bravivio;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 using static Play;
@@ -178,6 +179,10 @@ public class JobTests
         Do("click HomeController WatchVideo");
         Assert.Equal(1, Rubies);
         Assert.Equal("You got 1 free ruby!", Toast.instance.message.text);
+
+        Advertisement.result = ShowResult.Skipped;
+        Do("click HomeController WatchVideo");
+        Assert.Equal(1, Rubies);
     }
 
     [Fact]

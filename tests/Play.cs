@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -44,6 +45,7 @@ public static class Play
         Host.objects.Clear();
         MainManager._instance = null;
         UM_InAppPurchaseManager.Client = new UM_InAppPurchaseManager();
+        Advertisement.result = ShowResult.Finished;
         Program.Open(prefs);
     }
 
