@@ -29,11 +29,6 @@ public class CurrencyController
         onBalanceChanged();
     }
 
-    public static void CreditBalance(int type, int value)
-    {
-        CreditBalance((CurrencyType)type, value);
-    }
-
     public static void DebitBalance(int type, int value)
     {
         CreditBalance((CurrencyType)type, -value);

@@ -78,7 +78,7 @@ public class HomeController : BaseController
                     if (result == ShowResult.Finished)
                     {
                         Toast.instance.ShowMessage("You got 1 free ruby!", 2);
-                        CurrencyController.CreditBalance((int) CurrencyController.CurrencyType.Ruby, 1);
+                        CurrencyController.CreditBalance(CurrencyController.CurrencyType.Ruby, 1);
                     }
                 };
             Advertisement.Show (null, options);
@@ -143,7 +143,7 @@ public class HomeController : BaseController
     }
     private void AddCoin(int coin) {
         Debug.Log("AddCoin: "+coin);
-        CurrencyController.CreditBalance((int) CurrencyController.CurrencyType.Ruby, (int)coin);
+        CurrencyController.CreditBalance(CurrencyController.CurrencyType.Ruby, coin);
         Toast.instance.ShowMessage("Your purchase is successful", 2);
         CUtils.SetBuyItem();
     }
@@ -217,7 +217,7 @@ public class HomeController : BaseController
         const int FIRST_GOLD_INDEX = 8;
         bool isRubyPlane = (index >= FIRST_GOLD_INDEX);
         int price = isRubyPlane ? Utils.GetPriceRuby(index) : (int)Utils.GetPrice(index);
-        int currencyType = isRubyPlane ? 2 : 0;
+        int currencyType = isRubyPlane ? (int) CurrencyController.CurrencyType.Ruby : (int) CurrencyController.CurrencyType.Coin;
 
         if(CurrencyController.GetBalance(currencyType) >= price)
         {
