@@ -74,7 +74,6 @@ public class HomeController : BaseController
             ShowOptions options = new ShowOptions ();
             options.resultCallback = result => {
                     Debug.Log(result.ToString());
-                    int amount = ConfigController.Config.rewardedVideoAmount;
                     if (result == ShowResult.Finished)
                     {
                         Toast.instance.ShowMessage("You got 1 free ruby!", 2);
@@ -375,8 +374,7 @@ public class HomeController : BaseController
     {
         m_MainManager.HideBanner();
         iShowAd++;
-        var showAd = 2;
-        if(iShowAd == showAd) {
+        if(iShowAd == 2) {
             m_MainManager.ShowFullAd();
             iShowAd = 0;
         }

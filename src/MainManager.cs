@@ -128,9 +128,8 @@ public class MainManager : MonoBehaviour {
 			vunglePlacementIdList = new List<string>(vungle_placements.Keys);
 			string[] placements = new string[vungle_placements.Keys.Count];
 			vungle_placements.Keys.CopyTo (placements, 0);
-			string vungleId = VUNGLE_ANDROID_APP_ID;
 
-			Vungle.init(vungleId, placements);
+			Vungle.init(VUNGLE_ANDROID_APP_ID, placements);
 
 			if (!bForJapan)
 			{
