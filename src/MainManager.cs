@@ -316,8 +316,8 @@ public class MainManager : MonoBehaviour {
 		}
         else if (full_banner_state == FullBannerState.ZUCKS)
         {
-            ZucksAdNetworkInterstitial m_ZucksInterstitial = GameObject.Find("ZucksInterstitial").GetComponent<ZucksAdNetworkInterstitial>();
-            m_ZucksInterstitial.Show();
+            ZucksAdNetworkInterstitial zucksInterstitial = GameObject.Find("ZucksInterstitial").GetComponent<ZucksAdNetworkInterstitial>();
+            zucksInterstitial.Show();
         }
 		else if (full_banner_state == FullBannerState.VUNGLE)
 		{
@@ -372,21 +372,21 @@ public class MainManager : MonoBehaviour {
         yield return new WaitForSeconds(0f);
 
         // create Nend full board ad and start loading
-        NendAdFullBoard m_Ad = NendAdFullBoard.NewFullBoardAd(spotId, apiKey);
+        NendAdFullBoard fullBoardAd = NendAdFullBoard.NewFullBoardAd(spotId, apiKey);
           
-        if (m_Ad == null)
+        if (fullBoardAd == null)
         {
             yield break;
         }
-        m_Ad.Load();
-        m_Ad.AdLoaded += ad =>
+        fullBoardAd.Load();
+        fullBoardAd.AdLoaded += ad =>
         {
             Debug.Log("AdLoaded");
             // show full board ad
             ad.Show();
         };
         // ad loading failed
-        m_Ad.AdFailedToLoad += (ad, error) =>
+        fullBoardAd.AdFailedToLoad += (ad, error) =>
         {
             switch (error)
             {
@@ -402,17 +402,17 @@ public class MainManager : MonoBehaviour {
             }
         };
         // ad displayed
-        m_Ad.AdShown += ad =>
+        fullBoardAd.AdShown += ad =>
         {
             Debug.Log("AdShown");
         };
         // ad clicked
-        m_Ad.AdClicked += ad =>
+        fullBoardAd.AdClicked += ad =>
         {
             Debug.Log("AdClicked");
         };
         // ad dismissed
-        m_Ad.AdDismissed += ad =>
+        fullBoardAd.AdDismissed += ad =>
         {
             Debug.Log("AdDismissed");
         };
