@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;		// è¿½å è¨å¥ãã¦ãã
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class LoadingScript : MonoBehaviour
