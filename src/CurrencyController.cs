@@ -18,19 +18,14 @@ public class CurrencyController
         return CPlayerPrefs.GetFloat("balance_" + type, type == CurrencyType.Coin ? START_COINS : 0);
     }
 
-    public static float GetBalance(int type)
-    {
-        return GetBalance((CurrencyType)type);
-    }
-
     public static void CreditBalance(CurrencyType type, float value)
     {
         CPlayerPrefs.SetFloat("balance_" + type, GetBalance(type) + value);
         onBalanceChanged();
     }
 
-    public static void DebitBalance(int type, int value)
+    public static void DebitBalance(CurrencyType type, int value)
     {
-        CreditBalance((CurrencyType)type, -value);
+        CreditBalance(type, -value);
     }
 }

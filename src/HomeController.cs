@@ -216,7 +216,7 @@ public class HomeController : BaseController
         const int FIRST_GOLD_INDEX = 8;
         bool isRubyPlane = (index >= FIRST_GOLD_INDEX);
         int price = isRubyPlane ? Utils.GetPriceRuby(index) : (int)Utils.GetPrice(index);
-        int currencyType = isRubyPlane ? (int) CurrencyController.CurrencyType.Ruby : (int) CurrencyController.CurrencyType.Coin;
+        CurrencyController.CurrencyType currencyType = isRubyPlane ? CurrencyController.CurrencyType.Ruby : CurrencyController.CurrencyType.Coin;
 
         if(CurrencyController.GetBalance(currencyType) >= price)
         {
